@@ -1,0 +1,4 @@
+public enum Direction  
+{
+    Start, Right, Front, Left, Back
+}

@@ -1,0 +1,6 @@
+// Enum for managing menu styles
+public enum MenuStyle  
+{
+    horizontal,
+    vertical
+}
