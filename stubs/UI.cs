@@ -1,0 +1,18 @@
+// Stand-in for the Unity engine: the UI elements the game shows.
+namespace UnityEngine.UI;
+
+public class Image : Component
+{
+    public Color color;
+    public Transform rectTransform => transform;
+}
+
+public class Text : Component
+{
+    public string text;
+}
+
+public class Slider : Component
+{
+    public float value;
+}
