@@ -17,6 +17,7 @@ public static class Host
     internal static Dictionary<string, GameObject> prefabs = new();
     static HashSet<(Collider, Collider)> touching = new();
 
+    // Out of the scene, for Resources
     public static GameObject Prefab(GameObject original)
     {
         objects.Remove(original);
