@@ -1,4 +1,4 @@
-// Plays the Unity editor's part (the scenes) and the player's (typed lines)
+// Plays the editor's part (the scenes) and the player's (typed lines)
 using System;
 using System.Linq;
 using Crazy;

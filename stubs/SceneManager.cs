@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: loading the scenes of the build.
+// Stand-in for the Unity engine: scene loading.
 using System.Linq;
 
 namespace UnityEngine.SceneManagement;

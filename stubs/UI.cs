@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the UI elements the game shows.
+// Stand-in for the Unity engine: UI elements.
 namespace UnityEngine.UI;
 
 public class Image : Component

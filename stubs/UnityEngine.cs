@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: what the game calls, and the host's scenes, prefabs and frames.
+// Stand-in for the Unity engine and its host.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -26,7 +26,7 @@ public static class Host
 
     public static List<T> Active<T>() => objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<T>().ToList();
 
-    // Calls a message by name, as Unity does; an exception is logged
+    // Calls a message by name; an exception is logged
     public static void Call(Component target, string message, params object[] arguments)
     {
         try
@@ -39,7 +39,7 @@ public static class Host
         }
     }
 
-    // Only to a script still active in the scene
+    // Only to an active script in the scene
     internal static void Send(Component target, string message, params object[] arguments)
     {
         if (target.gameObject.activeSelf && objects.Contains(target.gameObject))
@@ -142,7 +142,7 @@ public class MonoBehaviour : Component
     internal bool started;
     internal List<IEnumerator> coroutines = new();
 
-    // Runs the routine to its first yield now
+    // Runs to its first yield now
     public void StartCoroutine(IEnumerator routine)
     {
         if (routine.MoveNext())
@@ -242,7 +242,7 @@ public static class Resources
     public static T Load<T>(string path) where T : Object => Host.prefabs[path] as T;
 }
 
-// Saved values, kept in a file of the working folder
+// Saved values, kept in a file
 public static class PlayerPrefs
 {
     const string file = "PlayerPrefs.txt";

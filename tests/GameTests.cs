@@ -1,4 +1,4 @@
-// The game's jobs, played from an easy level through the example's scenes
+// The game's jobs, played through the example's scenes
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -7,7 +7,7 @@ public class GameTests
 {
     public GameTests() => Level("Easy");
 
-    // The screen after the lines shows the text
+    // The last screen shows the text
     static void Shows(string text, params string[] lines) => Assert.Contains(text, System.Array.ConvertAll(lines, Program.Play)[^1]);
 
     // The menu's difficulty button, then Play

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Builds a maze of mazeSize cells a side, and places the enemies in it
+// Builds a maze of mazeSize cells a side, and places the enemies
 public class MazeSpawner : MonoBehaviour
 {
     public GameObject wallPrefab;
