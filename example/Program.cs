@@ -13,7 +13,7 @@ public static class Program
     {
         Host.scenes =
         [
-            () => Add<LoadNextScene>("Spinner").gameObject.AddComponent<Image>().gameObject.AddComponent<RotateImg>(),
+            () => Add<LoadNextScene>("Spinner").gameObject.AddComponent<Image>().gameObject.AddComponent<RotateImage>(),
             () => Add<VariableManger>("Menu").gameObject.AddComponent<SceneLoadingManager>(),
             Level,
             WinScreen

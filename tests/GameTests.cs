@@ -76,8 +76,8 @@ public class GameTests
     [Fact]
     public void GrenadesAreThrown()
     {
-        Shows("", "G", "wait 1", "goto Grenades", "E", "G", "wait 1");
-        Assert.Equal(1, VariableManger.grenadesPlayerHas);
+        Shows("", "goto Grenades", "E", "G", "G", "G", "wait 1");
+        Assert.Equal(0, VariableManger.grenadesPlayerHas);
         Assert.Equal(300, Host.Active<Rigidbody>()[0].velocity.magnitude, 3);
     }
 
@@ -91,7 +91,7 @@ public class GameTests
     [Fact]
     public void EnemyShootsAfterItsDelay()
     {
-        Shows("Health: 98", "wait 5.1");
+        Shows("Health: 98", "wait 5.1", "goto Maze", "wait 2", "goto Enemy");
         Shows("", "wait 25");
         Assert.True(Host.Active<PlayerEvent>()[0].injuredAudio.isPlaying);
     }
@@ -127,11 +127,12 @@ public class GameTests
     [Fact]
     public void WinScreenWithoutTextsWarns()
     {
-        SceneManager.LoadScene(3);
-        Host.Active<WinScreenManager>()[0].easyWinScoreUI = null;
         var log = new System.IO.StringWriter();
         System.Console.SetError(log);
+        VariableManger.playerKiller = null;
+        SceneManager.LoadScene(3);
+        Host.Active<WinScreenManager>()[0].easyWinScoreUI = null;
         Shows("", "");
-        Assert.Contains("No UI text elements detected", log.ToString());
+        Assert.StartsWith("No UI text", log.ToString());
     }
 }

@@ -5,7 +5,7 @@ namespace Crazy
 {
     [RequireComponent(typeof(Image))]
     // Rotates the attached image around an axis
-    public class RotateImg : MonoBehaviour
+    public class RotateImage : MonoBehaviour
     {
         [SerializeField]
         private Vector3 axis = Vector3.forward;

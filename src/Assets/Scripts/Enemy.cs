@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-// An enemy that shoots the player once the player is in range
+// An enemy that shoots the player while the player is in range
 public class Enemy : MonoBehaviour
 {
     public float health = 100f;
@@ -30,7 +30,7 @@ public class Enemy : MonoBehaviour
         yield return new WaitForSeconds(VariableManger.enemyAccuracy);
         while (true)
         {
-            if (!LevelManager.gameIsPaused)
+            if (!LevelManager.gameIsPaused && Vector3.Distance(transform.position, player.transform.position) <= range)
             {
                 VariableManger.playerKiller = gameObject;
                 player.DamagePlayer(VariableManger.enemyDamage);

@@ -168,6 +168,7 @@ public class PlayerEvent : MonoBehaviour
     // Instantiate grenade on the screen
     IEnumerator ThrowGrenade()
     {
+        VariableManger.grenadesPlayerHas--;
         // Arguments for instantiating the grenade in front of the player camera
         Vector3 frontPoint = Camera.main.ScreenToWorldPoint(new Vector3(Camera.main.scaledPixelWidth, Camera.main.scaledPixelHeight, 0.3f));
         Quaternion rotation = new Quaternion(Camera.main.transform.rotation.x, transform.rotation.y, transform.rotation.z, Camera.main.transform.rotation.w);
@@ -177,7 +178,6 @@ public class PlayerEvent : MonoBehaviour
         newGrenade.GetComponent<Rigidbody>().AddForce(Camera.main.transform.forward * 300f);
         VariableManger.activeGrenade = true;
         VariableManger.activeGrenadeObject = newGrenade;
-        VariableManger.grenadesPlayerHas--;
 
         yield return new WaitForSeconds(0.2f);
         gunAnimator.SetBool("changingWeapon", false);
@@ -213,7 +213,8 @@ public class PlayerEvent : MonoBehaviour
     private void OnDestroy()
     {
         //Make sure that when he dies it stops shooting
-        VariableManger.playerKiller.GetComponent<Enemy>().Idle();
+        if (VariableManger.playerKiller != null)
+            VariableManger.playerKiller.GetComponent<Enemy>().Idle();
     }
 
     //Variables
