@@ -4,19 +4,19 @@ using UnityEngine.UI;
 // Manager for game UI elements
 public class UIGameManager : MonoBehaviour
 {
-    private Slider healthText;
+    private Slider healthBar;
     private Text killCount;
 
     void Start()
     {
-        healthText = GameObject.FindGameObjectWithTag("HealthBar").GetComponent<Slider>();
+        healthBar = GameObject.FindGameObjectWithTag("HealthBar").GetComponent<Slider>();
         killCount = GameObject.FindGameObjectWithTag("NumKillsUI").GetComponent<Text>();
     }
 
     void Update()
     {
         int numKills = VariableManger.enemies.Count - VariableManger.killedEnemies;
-        healthText.value = VariableManger.playerCurrentHealth;
+        healthBar.value = VariableManger.playerCurrentHealth;
         killCount.text = numKills.ToString();
     }
 }
