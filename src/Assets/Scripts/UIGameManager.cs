@@ -5,18 +5,17 @@ using UnityEngine.UI;
 public class UIGameManager : MonoBehaviour
 {
     private Slider healthBar;
-    private Text killCount;
+    private Text enemiesLeftText;
 
     void Start()
     {
         healthBar = GameObject.FindGameObjectWithTag("HealthBar").GetComponent<Slider>();
-        killCount = GameObject.FindGameObjectWithTag("NumKillsUI").GetComponent<Text>();
+        enemiesLeftText = GameObject.FindGameObjectWithTag("NumKillsUI").GetComponent<Text>();
     }
 
     void Update()
     {
-        int numKills = VariableManger.enemies.Count - VariableManger.killedEnemies;
         healthBar.value = VariableManger.playerCurrentHealth;
-        killCount.text = numKills.ToString();
+        enemiesLeftText.text = (VariableManger.enemies.Count - VariableManger.killedEnemies).ToString();
     }
 }
