@@ -171,7 +171,6 @@ public class PlayerEvent : MonoBehaviour
         VariableManger.grenadesPlayerHas--;
         // Arguments for instantiating the grenade in front of the player camera
         Vector3 frontPoint = Camera.main.ScreenToWorldPoint(new Vector3(Camera.main.scaledPixelWidth, Camera.main.scaledPixelHeight, 0.3f));
-        Quaternion rotation = new Quaternion(Camera.main.transform.rotation.x, transform.rotation.y, transform.rotation.z, Camera.main.transform.rotation.w);
         gunAnimator.SetBool("changingWeapon", true);
         yield return new WaitForSeconds(0.7f);
         GameObject newGrenade = Instantiate(grenadePrefab, frontPoint, grenadePrefab.transform.rotation);
