@@ -291,7 +291,7 @@ public struct Vector3(float x, float y, float z)
     public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
 }
 
-public record struct Quaternion(float x, float y, float z, float w);
+public struct Quaternion;
 
 public record struct Color(float r, float g, float b, float a);
 
