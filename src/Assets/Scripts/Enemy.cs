@@ -27,7 +27,7 @@ public class Enemy : MonoBehaviour
     // Wait the difficulty's delay, then shoot the player every second
     IEnumerator Shoot(PlayerEvent player)
     {
-        yield return new WaitForSeconds(VariableManger.enemyAccuracy);
+        yield return new WaitForSeconds(VariableManger.enemyShootDelay);
         while (true)
         {
             if (!LevelManager.gameIsPaused && Vector3.Distance(transform.position, player.transform.position) <= range)

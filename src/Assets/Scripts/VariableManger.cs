@@ -7,7 +7,7 @@ public class VariableManger : MonoBehaviour
     public static int activeEnemies = 0; // Number of active enemies
     public static int enemyDamage = 2; // Enemy damage
     public static int playerDamage; // Player damage
-    public static int enemyAccuracy = 5; // Number of second delay before enemy starts shooting
+    public static int enemyShootDelay = 5; // Number of second delay before enemy starts shooting
     public static int grenadesPlayerHas = 0; // Number of grenades current person has
     public static int killedEnemies = 0; // Number of enemies killed
     public static float grenadeBlastRadius; // The blast radius of the enemies grenade
@@ -49,7 +49,7 @@ public class VariableManger : MonoBehaviour
         activeEnemies = 0;
         mazeSize = 10f; // Small maze
         enemyDamage = 2;
-        enemyAccuracy = 5;
+        enemyShootDelay = 5;
         gameDifficulty = "easy"; // Shows up in key
     }
 
@@ -68,7 +68,7 @@ public class VariableManger : MonoBehaviour
         activeEnemies = 3;
         mazeSize = 18f; // Largest maze
         enemyDamage = 2;
-        enemyAccuracy = 3;
+        enemyShootDelay = 3;
         gameDifficulty = "hard"; // Shows up in key
     }
 
