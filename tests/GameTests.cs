@@ -1,4 +1,4 @@
-// The game's jobs, played through the example's scenes
+// The game, played through the example's scenes
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
