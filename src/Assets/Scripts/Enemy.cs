@@ -24,7 +24,7 @@ public class Enemy : MonoBehaviour
         }
     }
 
-    // Wait the difficulty's delay, then shoot the player every second
+    // Wait the difficulty's delay, then shoot the player in range every second
     IEnumerator Shoot(PlayerEvent player)
     {
         yield return new WaitForSeconds(VariableManger.enemyShootDelay);
